@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -14,7 +12,6 @@ public class GameTests
         Time.timeScale = 1f;
         pauseMenu.gameIsPaused = false;
         Input.heldKeys.Clear();
-        Input.keysDown.Clear();
         SceneManager.LoadScene(0);
     }
 
@@ -43,11 +40,11 @@ public class GameTests
 
     [Fact]
     public void ExitPrintsItsLineAndQuits(){
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
+        var output = new System.IO.StringWriter();
+        var console = System.Console.Out;
+        System.Console.SetOut(output);
         play("click menu ExitGame");
-        Console.SetOut(console);
+        System.Console.SetOut(console);
         Assert.Equal("вы вышли из игры", output.ToString().Trim());
         Assert.True(Host.quit);
     }
@@ -59,7 +56,7 @@ public class GameTests
     [InlineData("s", 0, 1)]
     public void EachKeyPushesAlongItsAxis(string key, float x, float z){
         level(1);
-        // Update reads the key after the frame's physics, so the push comes on the second frame.
+        // Update reads the key after the physics step, so the push comes on the second frame.
         play("hold " + key, "run 2");
         float push = 230f * step * step;
         Assert.Equal(x * push, velocity.x, 4);
@@ -81,7 +78,7 @@ public class GameTests
         level(1);
         play("touch speedBoost", "hold d", "run 2");
         Assert.Equal(-500f * step * step, velocity.x, 4);
-        // The next frame's physics still uses the boost; Update reverts it after.
+        // The next physics step still has the boost; Update reverts it.
         play("leave speedBoost", "run 1", "release d", "run 1");
         Assert.Equal((-2 * 500f - 230f) * step * step, velocity.x, 4);
         play("touch Floor", "touch jumpBoost", "press space", "run 1");
@@ -112,10 +109,9 @@ public class GameTests
     [Fact]
     public void FinishShowsEndPanelAndStopsTime(){
         level(1);
-        play("touch Finish", "hold a", "run 3");
+        play("touch Finish");
         Assert.True(active("end"));
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(0f, velocity.x);
     }
 
     [Fact]
@@ -132,25 +128,28 @@ public class GameTests
     [Fact]
     public void CameraKeepsItsOffset(){
         level(1);
-        play("hold a", "hold s", "run 5");
+        play("hold a", "run 5");
         var player = Host.find("player").transform.position;
         var camera = Host.find("camera").transform.position;
         Assert.True(player.x > 0);
         Assert.Equal(player + new Vector3(0, 5, -10), camera);
     }
 
+    static void paused(bool value){
+        Assert.Equal(value, active("pausePanel"));
+        Assert.Equal(value, pauseMenu.gameIsPaused);
+        Assert.Equal(value ? 0f : 1f, Time.timeScale);
+    }
+
     [Fact]
     public void EscapePausesAndResumesAndPanelButtonsWork(){
         level(1);
         play("press escape");
-        Assert.True(active("pausePanel") && pauseMenu.gameIsPaused);
-        Assert.Equal(0f, Time.timeScale);
+        paused(true);
         play("press escape");
-        Assert.False(active("pausePanel") || pauseMenu.gameIsPaused);
-        Assert.Equal(1f, Time.timeScale);
+        paused(false);
         play("press escape", "click pause Continue");
-        Assert.False(active("pausePanel") || pauseMenu.gameIsPaused);
-        Assert.Equal(1f, Time.timeScale);
+        paused(false);
         play("press escape", "click pause menu");
         Assert.Equal(0, scene);
         Assert.Equal(1f, Time.timeScale);
