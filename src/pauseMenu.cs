@@ -9,6 +9,7 @@ public class pauseMenu : MonoBehaviour
     /// </summary>
     public static bool gameIsPaused;
     public GameObject pauseMenuUI;
+    float timeScaleBeforePause = 1f;
     // Update is called once per frame
     void Update()
     {
@@ -24,12 +25,13 @@ public class pauseMenu : MonoBehaviour
 
     void resume(){
         pauseMenuUI.SetActive(false);
-        Time.timeScale = 1f;
+        Time.timeScale = timeScaleBeforePause;
         gameIsPaused = false;
     }
 
     void pause(){
         pauseMenuUI.SetActive(true);
+        timeScaleBeforePause = Time.timeScale;
         // A zero time scale also stops FixedUpdate, so the player's forces halt while paused.
         Time.timeScale = 0f;
         gameIsPaused = true;

@@ -19,6 +19,7 @@ public class playerMovement : MonoBehaviour
     /// </summary>
     protected bool movingfd, movingbd, movingrt, movinglt; 
     protected bool doJump, onFloor, jumpBoost, speedBoost, impulseUp, impulseBack, impulseForward;
+    protected int floorContacts;
 
     /// <summary>
     /// Each tagged contact sets a flag that holds until the matching OnCollisionExit, so pads act
@@ -26,6 +27,7 @@ public class playerMovement : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision collision){
         if (collision.gameObject.tag == "Floor"){
+            floorContacts++;
             onFloor = true;
         }
         if (collision.gameObject.tag == "jumpBoost"){
@@ -51,7 +53,7 @@ public class playerMovement : MonoBehaviour
 
     private void OnCollisionExit(Collision collision){
         if (collision.gameObject.tag == "Floor"){
-            onFloor = false;
+            onFloor = --floorContacts > 0;
         }
         if (collision.gameObject.tag == "jumpBoost"){
             jumpBoost = false;

@@ -71,6 +71,9 @@ public class GameTests
         Assert.Equal(0f, velocity.y);
         play("touch Floor", "press space", "run 2");
         Assert.Equal(5f, velocity.y);
+        // Leaving one of two floors still leaves the player on the floor.
+        play("touch Floor", "leave Floor", "press space", "run 1");
+        Assert.Equal(10f, velocity.y);
     }
 
     [Fact]
